@@ -139,6 +139,7 @@ public class CarController : MonoBehaviour
 
 	private void Update()
 	{
+		CheckForCarNotGrounded();
 		bool flag = true;
 		if (GameManager.instance._GameState == GameManager.GameState.Running)
 		{

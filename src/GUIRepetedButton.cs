@@ -65,7 +65,14 @@ public class GUIRepetedButton : GUIItem
     // Update is called once per frame
 	void Update ()
 	{
-            HandleMouseClick();
+            if (Input.touchCount > 0)
+            {
+                HandleTouch();
+            }
+            else
+            {
+                HandleMouseClick();
+            }
 	}
 
 	public void setRespondToInput(bool pResponds)

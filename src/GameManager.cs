@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class GameManager : MonoBehaviour
@@ -47,7 +48,7 @@ public class GameManager : MonoBehaviour
 		instance = this;
 	}
 
-	private void Start()
+	private IEnumerator Start()
 	{
 		EventManager.instance.GameStart += GameStart;
 		EventManager.instance.GamePause += GamePause;
@@ -59,6 +60,14 @@ public class GameManager : MonoBehaviour
 		EventManager.instance.GameNextLevel += GameNextlevel;
 		selectedcar = 0;
 		SaveCoinCount(0);
+		// The run starts here: cars, the current level's path and the selected truck. The level number counts
+		// from 1, as GameNextlevel counts it, and GameStart waits a frame for every listener's Start.
+		_Carmanager.Init();
+		LevelHandler.instance.CreatePath(LevelHandler.instance._LevelValue);
+		LevelHandler.instance._CurrentRunningLevel++;
+		CreateTruck(selectedcar);
+		yield return null;
+		EventManager.instance.GameStartTrigger();
 	}
 
 	public void CreateTruck(int pCarValue)

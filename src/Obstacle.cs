@@ -24,6 +24,12 @@ public class Obstacle : MonoBehaviour {
 			mVec3Position[i] = _Obstacles[i].position;
 			mVec3Rotation[i] = _Obstacles[i].eulerAngles;
 		}
+		EventManager.instance.GameRestart += GameRestart;
+	}
+
+	void GameRestart()
+	{
+		StartCoroutine(SetInitialPosition());
 	}
 
 	/// <summary>

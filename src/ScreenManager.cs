@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one screen at a time from _Screens, the first one at Start. The back key goes to the shown screen.
+/// </summary>
+public class ScreenManager : MonoBehaviour
+{
+	public GameObject[] _Screens;
+
+	private GUIItemsManager mCurrentScreen;
+
+	private void Start()
+	{
+		LoadScreen(_Screens[0].name);
+	}
+
+	private void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape) && mCurrentScreen != null)
+		{
+			mCurrentScreen.OnBackButton(string.Empty);
+		}
+	}
+
+	public void LoadScreen(string pScreenName)
+	{
+		CloseCurrentScreen();
+		foreach (GameObject tScreen in _Screens)
+		{
+			if (tScreen.name == pScreenName)
+			{
+				mCurrentScreen = (Instantiate(tScreen) as GameObject).GetComponent<GUIItemsManager>();
+				mCurrentScreen._screenManager = this;
+			}
+		}
+	}
+
+	public void closeScreenManager()
+	{
+		CloseCurrentScreen();
+		Destroy(gameObject);
+	}
+
+	/// <summary>
+	/// Stops the shown screen's buttons, its pads too, until EnableInput.
+	/// </summary>
+	public void DisableInput()
+	{
+		mCurrentScreen.gameObject.BroadcastMessage("setRespondToInput", false);
+	}
+
+	public void EnableInput()
+	{
+		mCurrentScreen.gameObject.BroadcastMessage("setRespondToInput", true);
+	}
+
+	private void CloseCurrentScreen()
+	{
+		if (mCurrentScreen != null)
+		{
+			mCurrentScreen.OnExitAnimationCompleted();
+			Destroy(mCurrentScreen.gameObject);
+		}
+	}
+}
