@@ -105,9 +105,16 @@ public class ScreenTests : Play
 	}
 
 	[Fact]
-	public void ThePauseButton_PausesToo()
+	public void ThePauseButton_PausesToo_WhenPressedAndReleasedOnIt()
 	{
 		StartRun();
+		Input.SetMouse(Vector3.zero, true);
+		Host.Frame();
+		Hold("Pause");
+		Host.Frame();
+		Hold("Pause", false);
+		Host.Frame();
+		Assert.Null(GameObject.Find("PauseMenu(Clone)"));
 		Click("Pause");
 		Assert.NotNull(GameObject.Find("PauseMenu(Clone)"));
 		Assert.Equal(GameManager.GameState.Pause, State);

@@ -16,10 +16,10 @@ namespace CJSON
 			ARRAY
 		}
 
-		public Type type;
 		public List<JSONObject> list = new List<JSONObject>();
-		public List<string> keys = new List<string>();
-		public string str;
+		private readonly Type type;
+		private readonly List<string> keys = new List<string>();
+		private string str;
 
 		public JSONObject(Type t)
 		{

@@ -56,8 +56,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public static class Physics

@@ -10,17 +10,14 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27
 	}
 
 	public enum TouchPhase
 	{
 		Began,
-		Moved,
 		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public struct Touch
@@ -121,7 +118,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class AudioSource : Behaviour
+	public static class AudioSource
 	{
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)
 		{
