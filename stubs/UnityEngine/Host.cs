@@ -32,13 +32,7 @@ namespace UnityEngine
 		/// <summary>Destroys every scene object and builds the scene; Awake and OnEnable follow once it is whole.</summary>
 		public static void LoadLevel(int index)
 		{
-			foreach (GameObject tObject in sObjects.ToArray())
-			{
-				Kill(tObject);
-			}
-			sCoroutines.Clear();
-			Physics.sTouching.Clear();
-			Camera.sVisible.Clear();
+			ClearScene();
 			sLoading = true;
 			sScenes[index]();
 			sLoading = false;
@@ -113,22 +107,28 @@ namespace UnityEngine
 		/// <summary>Clears the scene, time, input, saved prefs and scene list, for the next test.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject tObject in sObjects.ToArray())
-			{
-				Kill(tObject);
-			}
+			ClearScene();
 			sScenes.Clear();
 			ExecutionOrder.Clear();
 			sDestroyQueue.Clear();
-			sCoroutines.Clear();
-			Physics.sTouching.Clear();
-			Camera.sVisible.Clear();
 			sFrame = 0;
 			sLevelToLoad = null;
 			Time.time = 0f;
 			Time.deltaTime = 0f;
 			Input.Clear();
 			PlayerPrefs.DeleteAll();
+		}
+
+		/// <summary>Destroys every scene object with the coroutines, contacts and visibility that belonged to them.</summary>
+		static void ClearScene()
+		{
+			foreach (GameObject tObject in sObjects.ToArray())
+			{
+				Kill(tObject);
+			}
+			sCoroutines.Clear();
+			Physics.sTouching.Clear();
+			Camera.sVisible.Clear();
 		}
 
 		internal static void Register(GameObject pObject)
@@ -172,11 +172,16 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Running()
 		{
-			return sObjects.Where(o => !o.IsDestroyed && o.activeInHierarchy)
-				.SelectMany(o => o.mComponents.OfType<MonoBehaviour>())
+			return Active<MonoBehaviour>()
 				.Where(b => b.enabled && b.mAwake && !b.IsDestroyed)
 				.OrderBy(b => ExecutionOrder.TryGetValue(b.GetType(), out int tOrder) ? tOrder : 0)
 				.ToArray();
+		}
+
+		/// <summary>The components of type T on the active scene objects, in creation order.</summary>
+		internal static T[] Active<T>() where T : Component
+		{
+			return sObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.mComponents.OfType<T>()).ToArray();
 		}
 
 		static void Send(string pMessage)

@@ -116,8 +116,7 @@ namespace UnityEngine
 
 		static IEnumerable<Collider> Boxes()
 		{
-			return Host.sObjects.Where(o => o.activeInHierarchy && !o.IsDestroyed)
-				.SelectMany(o => o.mComponents.OfType<Collider>()).Where(c => c.enabled && !(c is WheelCollider));
+			return Host.Active<Collider>().Where(c => c.enabled && !(c is WheelCollider));
 		}
 
 		internal static void Bounds(Component pBox, out Vector3 pMin, out Vector3 pMax)
@@ -132,7 +131,7 @@ namespace UnityEngine
 		internal static void Simulate()
 		{
 			float dt = Time.deltaTime;
-			foreach (Rigidbody tBody in Host.sObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.mComponents.OfType<Rigidbody>()).ToArray())
+			foreach (Rigidbody tBody in Host.Active<Rigidbody>())
 			{
 				if (tBody.isKinematic)
 				{

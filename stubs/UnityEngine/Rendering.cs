@@ -40,7 +40,7 @@ namespace UnityEngine
 				return;
 			}
 			Vector3 c = tCamera.transform.position;
-			foreach (Renderer tRenderer in Host.sObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.mComponents.OfType<Renderer>()).ToArray())
+			foreach (Renderer tRenderer in Host.Active<Renderer>())
 			{
 				Vector3 tMin, tMax;
 				Physics.Bounds(tRenderer, out tMin, out tMax);
