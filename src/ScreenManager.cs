@@ -35,9 +35,11 @@ public class ScreenManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Closes the manager itself; the screen last loaded on it stays shown.
+	/// </summary>
 	public void closeScreenManager()
 	{
-		CloseCurrentScreen();
 		Destroy(gameObject);
 	}
 

@@ -125,22 +125,11 @@ public class ScreenTests : Play
 	public void TappingTheCoins_LoadsTheShop_AndClosesTheGameplayScreenManager()
 	{
 		StartRun();
-		Probe.Awakened = 0;
-		GameManager.instance._MainScreenManager._Screens[4].AddComponent<Probe>();
 		Click("TotalCoinsBg");
-		Assert.Equal(1, Probe.Awakened);
+		Frames(2);
+		Assert.NotNull(GameObject.Find("ShopPage(Clone)"));
 		Assert.Null(GameObject.Find("ScreenManager"));
 		Assert.Null(GameObject.Find("GamePlay(Clone)"));
-	}
-
-	/// <summary>Counts the shop pages created.</summary>
-	class Probe : MonoBehaviour
-	{
-		public static int Awakened;
-
-		void Awake()
-		{
-			Awakened++;
-		}
+		Assert.Equal(1, Count("Sound: ButtonPress"));
 	}
 }
