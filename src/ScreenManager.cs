@@ -48,12 +48,27 @@ public class ScreenManager : MonoBehaviour
 	/// </summary>
 	public void DisableInput()
 	{
-		mCurrentScreen.gameObject.BroadcastMessage("setRespondToInput", false);
+		SetRespondToInput(false);
 	}
 
 	public void EnableInput()
 	{
-		mCurrentScreen.gameObject.BroadcastMessage("setRespondToInput", true);
+		SetRespondToInput(true);
+	}
+
+	/// <summary>
+	/// Reaches the hidden items too (as Pause is during a crash), which no message does.
+	/// </summary>
+	private void SetRespondToInput(bool pResponds)
+	{
+		foreach (GUIItemButton tButton in mCurrentScreen.GetComponentsInChildren<GUIItemButton>(true))
+		{
+			tButton.setRespondToInput(pResponds);
+		}
+		foreach (GUIRepetedButton tPad in mCurrentScreen.GetComponentsInChildren<GUIRepetedButton>(true))
+		{
+			tPad.setRespondToInput(pResponds);
+		}
 	}
 
 	private void CloseCurrentScreen()

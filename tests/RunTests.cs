@@ -64,8 +64,13 @@ public class RunTests : Play
 		Hold("RIGHT", false);
 		Host.Frame();
 		Hold("RIGHT");
-		Frames(2);
+		Seconds(2);
 		Assert.True(Car._Right);
+		Hold("RIGHT", false);
+		Host.Frame();
+		Click("Pause");
+		Assert.Equal(GameManager.GameState.Pause, State);
+		Assert.NotNull(GameObject.Find("PauseMenu(Clone)"));
 	}
 
 	[Fact]

@@ -153,9 +153,9 @@ namespace UnityEngine
 			return mComponents.OfType<T>().FirstOrDefault();
 		}
 
-		public T[] GetComponentsInChildren<T>() where T : Component
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
 		{
-			return transform.Hierarchy().Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.mComponents.OfType<T>()).ToArray();
+			return transform.Hierarchy().Where(t => includeInactive || t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.mComponents.OfType<T>()).ToArray();
 		}
 
 		public void SetActive(bool value)
@@ -168,19 +168,16 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>An inactive object gets no message, as in Unity.</summary>
 		public void SendMessage(string methodName, object value)
 		{
+			if (!activeInHierarchy)
+			{
+				return;
+			}
 			foreach (MonoBehaviour tBehaviour in mComponents.OfType<MonoBehaviour>().ToArray())
 			{
 				Host.Call(tBehaviour, methodName, value);
-			}
-		}
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			foreach (Transform t in transform.Hierarchy().ToArray())
-			{
-				t.gameObject.SendMessage(methodName, value);
 			}
 		}
 
@@ -221,7 +218,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return mGameObject.GetComponent<T>(); }
 
-		public T[] GetComponentsInChildren<T>() where T : Component { return mGameObject.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
 	}
 
 	public class Transform : Component, IEnumerable
