@@ -135,6 +135,7 @@ public class DrivingTests : Play
 		Assert.Equal(tPeak - tTakeOff, CameraFallow._CameraFallow.MaxDistance, 4);
 		Seconds(3);
 		Assert.True(Car.IsGrounded);
+		Assert.True(Car._RRWheelCollider.isGrounded);
 	}
 
 	[Fact]

@@ -66,6 +66,7 @@ public class RunTests : Play
 		Hold("RIGHT");
 		Seconds(2);
 		Assert.True(Car._Right);
+		Assert.True(Truck.transform.position.x > 70f);
 		Hold("RIGHT", false);
 		Host.Frame();
 		Click("Pause");

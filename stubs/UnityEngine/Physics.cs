@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics (not the engine): no more than the game needs to run from input. A body that is not
 // kinematic moves by its velocity; a grounded wheel's rpm follows its motor and brake torque, and the driven wheels
-// move the body along x. Colliders are boxes from their transform's position and scale, with no rotation.
+// move the body along x; a body whose wheels touch settles level onto them. Colliders are boxes from their transform's
+// position and scale, with no rotation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -139,7 +140,7 @@ namespace UnityEngine
 				}
 				Transform tRoot = tBody.transform.root;
 				float? tDrive = null;
-				bool tGrounded = false;
+				WheelCollider tGround = null;
 				foreach (WheelCollider tWheel in tBody.GetComponentsInChildren<WheelCollider>())
 				{
 					bool tDriving = tWheel.rpm != 0f || tWheel.motorTorque != 0f || tWheel.brakeTorque != 0f;
@@ -148,7 +149,7 @@ namespace UnityEngine
 						c => !c.isTrigger && c.transform.root != tRoot);
 					if (tWheel.isGrounded)
 					{
-						tGrounded = true;
+						tGround = tGround ?? tWheel;
 						tWheel.Turn(dt);
 						if (tDriving && (tDrive == null || Math.Abs(tWheel.SurfaceSpeed) > Math.Abs(tDrive.Value)))
 						{
@@ -161,10 +162,14 @@ namespace UnityEngine
 				{
 					v.x = tDrive.Value;
 				}
-				if (tGrounded)
+				if (tGround != null)
 				{
 					v.y = Math.Max(v.y, 0f);
 					tBody.angularVelocity = Vector3.zero;
+					// It settles onto its wheels: on the flat boxes it lies level, turned about the wheel that touches.
+					Vector3 tContact = tGround.transform.position;
+					tRoot.eulerAngles = new Vector3(tRoot.eulerAngles.x, tRoot.eulerAngles.y, 0f);
+					tRoot.position += tContact - tGround.transform.position;
 				}
 				tBody.velocity = v;
 				tRoot.position += v * dt;
