@@ -66,18 +66,6 @@ public static class Scenes
 		}
 
 		new GameObject("Healthmanage").AddComponent<Healthmanage>()._Health = 100f;
-		GameObject tHud = new GameObject("HUD");
-		HealthManagement tHealth = tHud.AddComponent<HealthManagement>();
-		tHealth._TotalTimeText = Text("TotalTime", tHud.transform, 0.5f, 0.95f);
-		tHealth._TotalHealthText = Text("TotalHealth", tHud.transform, 0.2f, 0.9f);
-		tHealth._TotalLife = Text("TotalLife", tHud.transform, 0.2f, 0.95f);
-		tHealth._LifeBar = Make("LifeBar", tHud.transform, 0.2f, 0.85f, 0.2f, 0.02f).AddComponent<GUITexture>();
-		tHealth._GreenFlagTexture = Make("GreenFlag", tHud.transform, 0.3f, 0.8f).transform;
-		tHealth._RedFlagTexture = Make("RedFlag", tHud.transform, 0.7f, 0.8f).transform;
-		tHealth._PlayerTexture = Make("PlayerMarker", tHud.transform, 0.3f, 0.8f).transform;
-		tHealth._CoinText = Text("Coins", tHud.transform, 0.1f, 0.9f);
-		tHealth._CircularBar = new Material { name = "CircularBar" };
-		tHealth._LevelCountText = Text("LevelCount", tHud.transform, 0.9f, 0.95f);
 		new GameObject("TimeManagement").AddComponent<TimeManagement>();
 		new GameObject("HealthDeduction").AddComponent<HealthDeduction>();
 
@@ -240,6 +228,19 @@ public static class Scenes
 			Button("TotalCoinsBg", tScreen.transform, 0.1f, 0.9f);
 			Texture("LEFT", tScreen.transform, 0.1f, 0.15f, 120f, 100f).gameObject.AddComponent<GUIRepetedButton>()._PlayerMovement = GUIRepetedButton.PlayerMovement.LEFT;
 			Texture("RIGHT", tScreen.transform, 0.9f, 0.15f, 120f, 100f).gameObject.AddComponent<GUIRepetedButton>()._PlayerMovement = GUIRepetedButton.PlayerMovement.RIGHT;
+			// The HUD for one run, made anew with the screen at the start, on Restart and on Continue.
+			GameObject tHud = Make("HUD", tScreen.transform, 0f, 0f);
+			HealthManagement tHealth = tHud.AddComponent<HealthManagement>();
+			tHealth._TotalTimeText = Text("TotalTime", tHud.transform, 0.5f, 0.95f);
+			tHealth._TotalHealthText = Text("TotalHealth", tHud.transform, 0.2f, 0.9f);
+			tHealth._TotalLife = Text("TotalLife", tHud.transform, 0.2f, 0.95f);
+			tHealth._LifeBar = Make("LifeBar", tHud.transform, 0.2f, 0.85f, 0.2f, 0.02f).AddComponent<GUITexture>();
+			tHealth._GreenFlagTexture = Make("GreenFlag", tHud.transform, 0.3f, 0.8f).transform;
+			tHealth._RedFlagTexture = Make("RedFlag", tHud.transform, 0.7f, 0.8f).transform;
+			tHealth._PlayerTexture = Make("PlayerMarker", tHud.transform, 0.3f, 0.8f).transform;
+			tHealth._CoinText = Text("Coins", tHud.transform, 0.1f, 0.9f);
+			tHealth._CircularBar = new Material { name = "CircularBar" };
+			tHealth._LevelCountText = Text("LevelCount", tHud.transform, 0.9f, 0.95f);
 			return tScreen;
 		});
 	}

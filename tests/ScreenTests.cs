@@ -13,7 +13,7 @@ public class ScreenTests : Play
 		Assert.Contains("Show_FullScreen_Ads", Log.ToString());
 		Assert.Equal(eEXTERNAL_BackGround_FullAds.Activate, ExternalInterfaceHandler.Instance.ExternalBackGroundAds);
 		LevelHandler.instance._Life = 1;
-		Healthmanage.instance._Health = 10f;
+		Healthmanage.instance._Health = HealthManagement.instance._Health = 10f;
 		Click("Restart");
 		Assert.NotNull(GameObject.Find("GamePlay(Clone)"));
 		Assert.Equal(GameManager.GameState.Running, State);
@@ -24,6 +24,7 @@ public class ScreenTests : Play
 		Assert.Equal(100f, Healthmanage.instance._Health);
 		Assert.Equal(0f, TimeManagement.instance._TotalGameTime);
 		Host.Frame();
+		Assert.Equal(100f, HealthManagement.instance._Health);
 		Finish();
 		Click("Continue");
 		Assert.Null(GameObject.Find("Path1(Clone)"));
@@ -31,6 +32,8 @@ public class ScreenTests : Play
 		Assert.Equal(2, LevelHandler.instance._CurrentRunningLevel);
 		Assert.Equal(new Vector3(0f, 1f, 0f), Truck.transform.position);
 		Host.Frame();
+		Assert.Equal("2", HealthManagement.instance._LevelCountText.text);
+		Assert.Equal("Path2(Clone)", HealthManagement.instance._Destination.root.name);
 		Finish();
 		Assert.Equal(2, PlayerPrefs.GetInt("Level"));
 		Click("Home");
