@@ -195,8 +195,11 @@ public static class Scenes
 				tWheel._CarController = tCar;
 				tWheel._Layer = Physics.DefaultRaycastLayers;
 				tWheel._WheelSoccer = Make(tNames[i] + "Soccer", tTruck.transform, x, -0.5f).transform;
-				tWheel._Particle = Make(tNames[i] + "Dust", tWheel.transform, 0f, -0.5f);
-				tWheel._WheelType = i < 2 ? WheelController.WheelType.NoParticles : WheelController.WheelType.Particles;
+				if (i >= 2)
+				{
+					tWheel._Particle = Make(tNames[i] + "Dust", tWheel.transform, 0f, -0.5f);
+					tWheel._WheelType = WheelController.WheelType.Particles;
+				}
 			}
 			tCar._FLWheelCollider = tWheels[0];
 			tCar._FRWheelCollider = tWheels[1];

@@ -162,6 +162,7 @@ public class DrivingTests : Play
 		Hold("RIGHT");
 		Frames(4);
 		Assert.True(tWheel._Particle.activeSelf);
+		Assert.Null(GameObject.Find("FRDust"));
 		float tTurn = tWheel.transform.localEulerAngles.z;
 		Host.Frame();
 		Assert.Equal(tTurn - tWheel._WheelCollider.rpm / 60f * 360f * Host.TimeStep, tWheel.transform.localEulerAngles.z, 3);
