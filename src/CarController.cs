@@ -230,14 +230,18 @@ public class CarController : MonoBehaviour
 
 	public void CarMovement()
 	{
-		// At or over the forward limit the rear wheels get 20 brake torque, but nothing here sets
-		// it back to zero. It stays until a resume clears it.
+		// At or over the forward limit the rear wheels get 20 brake torque; under it they are let go.
 		if (mfCurrentSpeed >= _MaxForwardSpeed)
 		{
 			_RLWheelCollider.brakeTorque = 20f;
 			_RRWheelCollider.brakeTorque = 20f;
 			_FLWheelCollider.motorTorque = 0f;
 			_FRWheelCollider.motorTorque = 0f;
+		}
+		else
+		{
+			_RLWheelCollider.brakeTorque = 0f;
+			_RRWheelCollider.brakeTorque = 0f;
 		}
 		_FLWheelCollider.steerAngle = 0f;
 		_FRWheelCollider.steerAngle = 0f;
@@ -289,10 +293,10 @@ public class CarController : MonoBehaviour
 
 	public void GamePause()
 	{
-		// The body is made kinematic before its velocity is read. Motor torques are stored so
+		// The velocity is read before the body is made kinematic. Motor torques are stored so
 		// GameResume can put back the exact drive state, then braked.
-		mRigidbody.isKinematic = true;
 		mVec3VelocityOnPause = mRigidbody.velocity;
+		mRigidbody.isKinematic = true;
 		mfRLMotorTorqueOnPause = _RLWheelCollider.motorTorque;
 		mfRRMotorTorqueOnPause = _RRWheelCollider.motorTorque;
 		mfFLMotorTorqueOnPause = _FLWheelCollider.motorTorque;

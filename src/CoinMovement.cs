@@ -17,8 +17,12 @@ public class CoinMovement : MonoBehaviour {
 
 	void  Update ()
 	{
-		// Destroys the coin on its first frame, so later frames never run.
-		Destroy(gameObject);
+		// The coin rises at _CoinSpeed and is destroyed mfTimeInterval seconds after it was enabled.
+		_transform.Translate(0, _CoinSpeed * Time.deltaTime, 0);
+		if (Time.time - mfTime > mfTimeInterval)
+		{
+			Destroy(gameObject);
+		}
 	}//U Final
 	
 	//ON ENABLE********************************

@@ -92,7 +92,10 @@ public class ColliderHandler : MonoBehaviour
 				}
 				print("Level Complited");
 				EventManager.instance.LevelComplitedTrigger();
-				PlayerPrefs.SetInt("Level", LevelHandler.instance._CurrentRunningLevel + 1);
+				if (LevelHandler.instance._CurrentRunningLevel + 1 > PlayerPrefs.GetInt("Level"))
+				{
+					PlayerPrefs.SetInt("Level", LevelHandler.instance._CurrentRunningLevel + 1);
+				}
 			}
 			break;
 		case ColliderType.Top:

@@ -355,7 +355,8 @@ public class GUIRepetedButton : GUIItem
     }
 
 	/// <summary>
-	/// Enabling resets to the normal texture even if the button is currently pressed.
+	/// Enabling resets to the normal texture even if the button is currently pressed. Disabling
+	/// drops a press and releases its direction.
 	/// </summary>
 	public void setDisabled(bool pState)
 	{
@@ -363,6 +364,19 @@ public class GUIRepetedButton : GUIItem
 		if (mbDisabled)
 		{
 			guiTexture.texture = _texDisabledState;
+			if (mbMouseClicked)
+			{
+				mbMouseClicked = false;
+				switch (_PlayerMovement)
+				{
+					case PlayerMovement.LEFT:
+						_CarController._Left = false;
+						break;
+					case PlayerMovement.RIGHT:
+						_CarController._Right = false;
+						break;
+				}
+			}
 		}
 		else
 		{

@@ -56,7 +56,7 @@ public class GameLevelComplited : GUIItemsManager
             _GameStar = GameStar.TwoStar;
         }
 
-        else if (mi_GameFinish > LevelHandler.instance._ThreeStarValue)
+        else
         {
             _GameStar = GameStar.ThreeStar;
         }

@@ -62,16 +62,19 @@ public class LockAndUnlockedLevel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same as the coroutine, but with no delay and no cap at 35.
+	/// Same as the coroutine, but with no delay.
 	/// </summary>
 	public void TextureEnableDisableCheck()
 	{
 		miLevelCount = PlayerPrefs.GetInt("Level");	
 		for(int i = 0; i < miLevelCount; i ++)
 		{
-			_LockTexture[i + 1].enabled = false;
-			_Button[i + 1].enabled = true;
-			_TimeText[i + 1].gameObject.SetActive(true);
+			if(i < 35)
+			{
+				_LockTexture[i + 1].enabled = false;
+				_Button[i + 1].enabled = true;
+				_TimeText[i + 1].gameObject.SetActive(true);
+			}
 
 			_TimeText[i].text = PlayerPrefs.GetFloat("Level" + (i + 1)).ToString("f0") + " Secs";
 
@@ -87,8 +90,7 @@ public class LockAndUnlockedLevel : MonoBehaviour {
 
 	/// <summary>
 	/// All four star objects were switched on, so each branch turns off the other three. For
-	/// example, with 130/100/80/10, 90 s keeps two stars. A time at or below _ThreeStarValue
-	/// matches no branch, so all four stay on.
+	/// example, with 130/100/80/10, 90 s keeps two stars, and 80 s or less three.
 	/// </summary>
 	void GameMenuStarValue(int pLevelvalue, float pTimeForStar)
 	{
@@ -111,7 +113,7 @@ public class LockAndUnlockedLevel : MonoBehaviour {
 			_OneStar[pLevelvalue].gameObject.SetActive(false);
 			_ThreeStar[pLevelvalue].gameObject.SetActive(false);
 		}
-		else if(pTimeForStar > LevelHandler.instance._Level[pLevelvalue]._ThreeStarValue)
+		else
 		{
 
 			_NoStar[pLevelvalue].gameObject.SetActive(false);

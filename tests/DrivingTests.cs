@@ -79,15 +79,17 @@ public class DrivingTests : Play
 	}
 
 	[Fact]
-	public void AtTheForwardLimit_TheRearWheelsBrake_AndOutsideRunningTheFlagsClear()
+	public void AtTheForwardLimit_TheRearWheelsBrake_UnderItTheyLetGo_AndOutsideRunningTheFlagsClear()
 	{
 		StartRun();
 		Hold("RIGHT");
 		Seconds(2);
 		Assert.Equal(20f, Car._RLWheelCollider.brakeTorque);
 		Assert.Equal(20f, Car._RRWheelCollider.brakeTorque);
-		Assert.InRange(Car.CarSpeed, 50f, Car._MaxForwardSpeed);
+		Assert.InRange(Car.CarSpeed, Car._MaxForwardSpeed - 1f, Car._MaxForwardSpeed + 1f);
 		Input.SetMouse(Vector3.zero, false);
+		Seconds(0.5f);
+		Assert.Equal(0f, Car._RRWheelCollider.brakeTorque);
 		GameManager.instance._GameState = GameManager.GameState.GameOver;
 		Car._Left = Car._Right = true;
 		Host.Frame();

@@ -28,7 +28,7 @@ public class HomeTests : Play
 	}
 
 	[Fact]
-	public void TheCheckUnlocksAtOnce_AndTheDelayedUnlockStopsAt35()
+	public void TheCheckUnlocksAtOnce_AndBothUnlocksStopAt35()
 	{
 		Host.LoadLevel(0);
 		LockAndUnlockedLevel tSelect = GameObject.Find("LevelSelect").GetComponent<LockAndUnlockedLevel>();
@@ -39,6 +39,7 @@ public class HomeTests : Play
 		Seconds(0.2f);
 		Assert.All(tSelect._Button, b => Assert.True(b.enabled));
 		Assert.Equal("0 Secs", tSelect._TimeText[35].text);
+		tSelect.TextureEnableDisableCheck();
 	}
 
 	[Fact]

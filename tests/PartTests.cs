@@ -81,11 +81,13 @@ public class PartTests : Play
 	}
 
 	[Fact]
-	public void ACoinPiece_IsDestroyedOnItsFirstFrame()
+	public void ACoinPiece_RisesAtItsSpeed_AndIsGoneAfterItsInterval()
 	{
 		GameObject tPiece = new GameObject("Piece");
 		tPiece.AddComponent<CoinMovement>();
-		Host.Frame();
+		Seconds(1f);
+		Assert.Equal(6f, tPiece.transform.position.y, 1);
+		Seconds(2.1f);
 		Assert.True(tPiece == null);
 	}
 

@@ -192,7 +192,7 @@ public class RunTests : Play
 	}
 
 	[Fact]
-	public void TheBottomOnGameComplited_SavesItsChildAsCheckpoint_AndUnlocksTheNextLevel()
+	public void TheBottomOnGameComplited_SavesItsChildAsCheckpoint_AndUnlocksTheNextLevel_NeverFewer()
 	{
 		StartRun();
 		GameObject tEnd = Touch("GameComplited", "Untagged", "Bottom");
@@ -204,5 +204,9 @@ public class RunTests : Play
 		Assert.Equal(2, PlayerPrefs.GetInt("Level"));
 		CheckPointManager.instance.ResetCarPosition();
 		Assert.Equal(new Vector3(201f, 5f, 0f), Truck.transform.position);
+		PlayerPrefs.SetInt("Level", 5);
+		Touch("GameComplited", "Untagged", "Bottom");
+		Host.Frame();
+		Assert.Equal(5, PlayerPrefs.GetInt("Level"));
 	}
 }

@@ -45,6 +45,7 @@ public class ScreenTests : Play
 	[InlineData(50.5f, 1)]
 	[InlineData(25f, 2)]
 	[InlineData(10f, 3)]
+	[InlineData(0f, 3)]
 	public void Stars_RateTheWholeSeconds_AgainstTheLevelsThresholds(float pTime, int pStars)
 	{
 		StartRun();
